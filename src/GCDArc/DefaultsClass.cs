@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+
+namespace GCDArc
+{
+    public static class DefaultsClass
+    {
+        #region Static Values
+        static Dictionary<string, double> dblGeneral = new Dictionary<string, double> 
+        {
+            {"ElevationThreshold", 0.25},
+            {"Confidence", 0.95},
+            {"NoData", -9999.0},
+        };
+
+        // General String Defaults
+        static Dictionary<string, string> strGeneral = new Dictionary<string, string>
+        {
+            {"OutputDriver", "GTiff"},
+            {"OutputExtenstion", ".tiff"},
+        };
+
+        // Spatial Coherence Dictionary
+        static Dictionary<string, int> spatialCoherence = new Dictionary<string, int>
+        {
+            {"WindowHeight", 5},
+            {"WindowWidth", 5},
+            {"MinPercent", 60},
+            {"MaxPercent", 100},
+        };
+
+        // Uniform Error Dictionary
+        static Dictionary<string, double> uniformErrors = new Dictionary<string, double>
+        {
+            {"TotalStation", 0.05},
+            {"GPS", 0.07},
+            {"Lidar", 0.15},
+            {"GreenLidar", 0.15},
+            {"TLS", 0.02},
+            {"MultiBeam", 0.08},
+            {"Photogrammetry", 0.2},
+            {"Radar", 0.35},
+        };
+        #endregion    
+
+        public static double getGeneralDbl(string id)
+        {
+            if (dblGeneral.ContainsKey(id))
+                return dblGeneral[id];
+            else
+                return -1;
+        }
+
+        public static string getGeneralStr(string id)
+        {
+            if (strGeneral.ContainsKey(id))
+                return strGeneral[id];
+            else
+                return "";
+        }
+
+        public static int getSpatialCoherence(string id)
+        {
+            if (spatialCoherence.ContainsKey(id))
+                return spatialCoherence[id];
+            else
+                return -1;
+        }
+
+        public static double getUniformError(string id)
+        {
+            if (uniformErrors.ContainsKey(id))
+                return uniformErrors[id];
+            else
+                return -1;
+        }
+    }
+}

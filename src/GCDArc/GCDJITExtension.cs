@@ -107,6 +107,7 @@ namespace GCDArc
 
             try
             {
+                OSGeo.GDAL.Gdal.AllRegister();
                 m_simulation = new SimulationClass();
 
                 // Get GCD's installation folder from the registry

@@ -1,0 +1,9 @@
+namespace GCDArc
+{
+    public enum ReturnValues
+    {
+        OK,
+        Cancel,
+        Error
+    }
+}

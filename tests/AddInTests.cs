@@ -62,6 +62,7 @@ public class AddInTests
         Assert.Equal("old.tif", read.OldDEM);
         Assert.Equal(0.25, read.NewError);
         Assert.Equal("a.fis", read.NewFisFile);
+        Assert.Equal("", read.OldFisFile);
         Assert.Equal(new[] { "Slope" }, read.NewFisInputs);
         Assert.Equal("HFA", read.OutputDriver);
         Assert.Equal("DoD.img", read.DoD);

@@ -13,28 +13,28 @@ namespace GCDArc
             // projectLabel
             // 
             this.projectLabel.AutoSize = true;
-            this.projectLabel.Location = new System.Drawing.Point(3, 5);
+            this.projectLabel.Location = new System.Drawing.Point(3, 3);
             this.projectLabel.Name = "projectLabel";
             this.projectLabel.Text = "Project:";
             // 
             // projectNameLabel
             // 
-            this.projectNameLabel.Location = new System.Drawing.Point(55, 5);
+            this.projectNameLabel.Location = new System.Drawing.Point(62, 3);
             this.projectNameLabel.Name = "projectNameLabel";
-            this.projectNameLabel.Size = new System.Drawing.Size(110, 15);
+            this.projectNameLabel.Size = new System.Drawing.Size(110, 20);
             // 
             // simulationLabel
             // 
             this.simulationLabel.AutoSize = true;
-            this.simulationLabel.Location = new System.Drawing.Point(170, 5);
+            this.simulationLabel.Location = new System.Drawing.Point(178, 3);
             this.simulationLabel.Name = "simulationLabel";
             this.simulationLabel.Text = "Simulation:";
             // 
             // simulationNameLabel
             // 
-            this.simulationNameLabel.Location = new System.Drawing.Point(235, 5);
+            this.simulationNameLabel.Location = new System.Drawing.Point(266, 3);
             this.simulationNameLabel.Name = "simulationNameLabel";
-            this.simulationNameLabel.Size = new System.Drawing.Size(110, 15);
+            this.simulationNameLabel.Size = new System.Drawing.Size(110, 20);
             // 
             // ProjectUserControl
             // 
@@ -43,7 +43,7 @@ namespace GCDArc
             this.Controls.Add(this.simulationLabel);
             this.Controls.Add(this.simulationNameLabel);
             this.Name = "ProjectUserControl";
-            this.Size = new System.Drawing.Size(350, 24);
+            this.Size = new System.Drawing.Size(380, 24);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

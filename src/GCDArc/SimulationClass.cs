@@ -222,7 +222,7 @@ namespace GCDArc
         private static XmlElement addElement(XmlElement parent, string name, string text)
         {
             XmlElement element = parent.OwnerDocument.CreateElement(name);
-            if (text != null)
+            if (!string.IsNullOrEmpty(text))
                 element.InnerText = text;
             parent.AppendChild(element);
             return element;

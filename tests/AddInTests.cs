@@ -19,7 +19,7 @@ public class AddInTests
         OSGeo.GDAL.Gdal.AllRegister();
     }
 
-    static GCDJITExtension Extension(ArcMapApplication application)
+    internal static GCDJITExtension Extension(ArcMapApplication application)
     {
         UID id = new UIDClass();
         id.Value = "GCDArc.GCDJITExtension";

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ArcMap;
-using ESRI.ArcGIS.esriSystem;
 using GCDArc;
 using Xunit;
 
@@ -34,9 +33,7 @@ public class FormTests
 
     GCDJITExtension Start(ArcMapApplication application)
     {
-        UID id = new UIDClass();
-        id.Value = "GCDArc.GCDJITExtension";
-        GCDJITExtension extension = (GCDJITExtension)application.FindExtensionByCLSID(id);
+        GCDJITExtension extension = AddInTests.Extension(application);
         extension.Simulation.InstallFolder = AppDomain.CurrentDomain.BaseDirectory;
         extension.Simulation.setProjectFolder(folder);
         extension.Simulation.setSimulationName("sim");

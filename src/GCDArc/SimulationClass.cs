@@ -53,8 +53,7 @@ namespace GCDArc
                 return false;
             }
             projectFolder = path;
-            SimulationClass empty = new SimulationClass();
-            setOptions(empty);
+            setOptions(new SimulationClass());
             name = "";
             return true;
         }

@@ -34,7 +34,6 @@ namespace ESRI.ArcGIS.SystemUI
 
     public interface ICompletionNotify
     {
-        void SetComplete();
     }
 
     public interface ICommandSubType
@@ -60,18 +59,15 @@ namespace ESRI.ArcGIS.Carto
 
     public interface IRasterLayer : ILayer
     {
-        string FilePath { get; }
         void CreateFromFilePath(string path);
     }
 
     public class RasterLayerClass : IRasterLayer
     {
         public string Name { get; set; }
-        public string FilePath { get; private set; }
 
         public void CreateFromFilePath(string path)
         {
-            FilePath = path;
             Name = System.IO.Path.GetFileName(path);
         }
     }
@@ -158,11 +154,8 @@ namespace ESRI.ArcGIS.ADF.BaseClasses
         protected System.Drawing.Bitmap m_bitmap;
         protected bool m_enabled = true;
 
-        public virtual string Category { get { return m_category; } }
         public virtual string Caption { get { return m_caption; } }
-        public virtual string Message { get { return m_message; } }
         public virtual string Tooltip { get { return m_toolTip; } }
-        public virtual string Name { get { return m_name; } }
         public virtual System.Drawing.Bitmap Bitmap { get { return m_bitmap; } }
         public virtual bool Enabled { get { return m_enabled; } }
 

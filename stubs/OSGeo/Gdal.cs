@@ -7,8 +7,7 @@ namespace OSGeo.GDAL
 {
     public enum Access
     {
-        GA_ReadOnly = 0,
-        GA_Update = 1
+        GA_ReadOnly = 0
     }
 
     public enum CPLErr

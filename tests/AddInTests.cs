@@ -131,6 +131,8 @@ public class AddInTests
         ArcMapApplication application = new ArcMapApplication();
         ProjectToolControl tool = (ProjectToolControl)ArcMapApplication.Create("GCDArc.ProjectToolControl");
         tool.OnCreate(application);
+        // The host may poll Enabled before it asks for the control's window.
+        Assert.True(tool.Enabled);
         ProjectUserControl shown = (ProjectUserControl)Control.FromHandle(new IntPtr(tool.hWnd));
 
         GCDJITExtension extension = Extension(application);
@@ -165,6 +167,8 @@ public class AddInTests
         Assert.True(info.compare(same));
         Assert.False(info.compare(shifted));
         Assert.False(info.compare(smaller));
+        // Both corners are rounded to this instance's precision.
+        Assert.True(new DEMInfoClass(dem, 2).compare(same));
 
         Assert.False(new DEMInfoClass(Path.Combine(folder, "missing.asc")).Valid);
     }

@@ -117,7 +117,8 @@ namespace GCDArc
         /// </summary>
         public override void OnClick()
         {
-            m_extension.ProjectDialog.ShowDialog();
+            if (m_extension != null)
+                m_extension.ProjectDialog.ShowDialog();
         }
 
         private IApplication m_application;

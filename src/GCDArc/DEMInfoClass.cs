@@ -92,6 +92,7 @@ namespace GCDArc
                 datum = "Unknown";
             }
 
+            dataset.Dispose();
             valid = true;
         }
 
@@ -123,13 +124,14 @@ namespace GCDArc
         }
 
         /// <summary>
-        /// The other raster is read with precision 3. Only the top-left corner is compared, because
-        /// rows, columns and cell sizes fix the rest of the extent. Cell sizes must match exactly.
+        /// The other raster is read with this instance's precision. Only the top-left corner is
+        /// compared, because rows, columns and cell sizes fix the rest of the extent. Cell sizes must
+        /// match exactly.
         /// </summary>
         public bool compare(string path)
         {
-            DEMInfoClass compareDEM = new DEMInfoClass(path, 3);
-            if (compareDEM.Rows == this.rows && compareDEM.Columns == this.columns &&
+            DEMInfoClass compareDEM = new DEMInfoClass(path, this.precision);
+            if (compareDEM.Valid && compareDEM.Rows == this.rows && compareDEM.Columns == this.columns &&
                 compareDEM.CellWidth == this.cellWidth && compareDEM.CellHeight == this.cellHeight &&
                 compareDEM.Top == this.Top && compareDEM.Left == this.Left &&
                 compareDEM.spatialReference.IsSame(this.spatialReference) == 1)

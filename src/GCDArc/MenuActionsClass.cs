@@ -31,6 +31,7 @@ namespace GCDArc
             SegregateForm segregate = new SegregateForm();
             segregate.Simulation = simulation;
             segregate.ShowDialog();
+            segregate.Dispose();
         }
 
         public static void help()

@@ -135,7 +135,8 @@ namespace GCDArc
         {
             get
             {
-                m_projectUserControl.Refresh();
+                if (m_projectUserControl != null)
+                    m_projectUserControl.Refresh();
                 return base.Enabled;
             }
         }

@@ -16,7 +16,7 @@ namespace GCDArc
         static Dictionary<string, string> strGeneral = new Dictionary<string, string>
         {
             {"OutputDriver", "GTiff"},
-            {"OutputExtenstion", ".tiff"},
+            {"OutputExtension", ".tiff"},
         };
 
         // Spatial Coherence Dictionary

@@ -27,7 +27,7 @@ namespace GCDArc
         public List<string> OldFisInputs = new List<string>();
         public List<string> NewFisInputs = new List<string>();
         public string OutputDriver = DefaultsClass.getGeneralStr("OutputDriver");
-        public string OutputExtension = DefaultsClass.getGeneralStr("OutputExtenstion");
+        public string OutputExtension = DefaultsClass.getGeneralStr("OutputExtension");
         #endregion
 
         #region Outputs

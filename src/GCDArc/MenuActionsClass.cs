@@ -155,8 +155,8 @@ namespace GCDArc
                     
                     if (System.IO.Directory.Exists(System.IO.Path.Combine(simulation.SimulationsFolder, name)))
                     {
-                        string temp = string.Format("A folder named \"{0}\" already exists in the project directory. If you use this folder then files may be overwritten. Use it anyway?", name);
-                        DialogResult result = MessageBox.Show(temp, "Overwrite?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                        DialogResult result = MessageBox.Show(string.Format("A folder named \"{0}\" already exists in the project directory. If you use this folder then files may be overwritten. Use it anyway?", name),
+                            "Overwrite?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                         if (result == DialogResult.Cancel)
                         {
                             return ReturnValues.Cancel;

@@ -364,7 +364,7 @@ namespace GCDArc
 
         private void showSimpleError(string msg)
         {
-            DialogResult result = MessageBox.Show(this, msg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(this, msg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void showSimpleError(Exception e)
@@ -379,7 +379,7 @@ namespace GCDArc
 
         private void showSimpleWarning(string msg)
         {
-            DialogResult result = MessageBox.Show(this, msg, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(this, msg, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
     }
 }

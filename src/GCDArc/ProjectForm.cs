@@ -177,10 +177,10 @@ namespace GCDArc
 
         private void okButton_Click(object sender, EventArgs e)
         {
-            string[] dems = new string[2];
-            double[] errors = new double[2];
-            string[] fisFiles = new string[2];
-            for (int i = 0; i < 2; i++)
+            string[] dems = new string[prefixes.Length];
+            double[] errors = new double[prefixes.Length];
+            string[] fisFiles = new string[prefixes.Length];
+            for (int i = 0; i < prefixes.Length; i++)
             {
                 InputFileInfoClass dem = find<ComboBox>(prefixes[i] + "DemComboBox").SelectedItem as InputFileInfoClass;
                 if (dem == null || !new DEMInfoClass(dem.Path).Valid)

@@ -56,24 +56,24 @@ namespace GCDArc
 
         public GCDArcGISMenu()
         {
-            //Main GCD Analysis Menu
-            AddItem("GCDArc.GCDCommand", 1);    //Make DEM of Differences
-            AddItem("GCDArc.GCDCommand", 2);    //Compute Error Surface
+            //Project items
+            AddItem("GCDArc.GCDCommand", 1);    //New Project
+            AddItem("GCDArc.GCDCommand", 2);    //Load Project
 
-            //Preprocessing Submenu
+            //Input data
             BeginGroup();
-            AddItem("GCDArc.GCDCommand", 3);    //Preprocessing
+            AddItem("GCDArc.GCDCommand", 3);    //Load Input Data
 
-            //Probabilistic Thresholding Analysis Submenu
+            //Simulation items
             BeginGroup();
-            AddItem("GCDArc.GCDCommand", 4);    //Threshold by Error Uniform
-            AddItem("GCDArc.GCDCommand", 5);    //Threshold by Error Stratified
-            AddItem("GCDArc.GCDCommand", 6);    //Scaled Difference of Gaussians Filtering
-            AddItem("GCDArc.GCDCommand", 7);    //Probabilistic Uncertainty Filtering
+            AddItem("GCDArc.GCDCommand", 4);    //New Simulation
+            AddItem("GCDArc.GCDCommand", 5);    //Load Simulation
+            AddItem("GCDArc.GCDCommand", 6);    //Configure Simulation
+            AddItem("GCDArc.GCDCommand", 7);    //Batch Simulations
 
-            //Fuzzy Analysis Submenu
+            //Analysis
             BeginGroup();
-            AddItem("GCDArc.GCDCommand", 8);    //3x3 Spatial Coherence Filtering
+            AddItem("GCDArc.GCDCommand", 8);    //Budget Segregation
 
             //Help Submenu
             BeginGroup();
